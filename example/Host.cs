@@ -83,6 +83,7 @@ public class Host
                 foreach (var kv in PlayerPrefs.All) EngineLoop.Print("  " + kv.Key + " = " + kv.Value);
                 break;
             case "pref": SetPref(a[0], string.Join(" ", a.Skip(1))); break;
+            case "ad": MakeAdAvailable(a[0]); break;
             case "screen": Screen.width = (int)Number(a[0]); Screen.height = (int)Number(a[1]); break;
             default: throw new ArgumentException("unknown command " + verb);
         }
@@ -218,6 +219,14 @@ public class Host
         if (PurchaseFlag.IsMatch(key)) throw new ArgumentException(key + " is a purchase flag; the host never sets one");
         if (int.TryParse(value, out int n)) PlayerPrefs.SetInt(key, n);
         else PlayerPrefs.SetString(key, value);
+    }
+
+    // One ad becomes available: a Unity ad ending finished, skipped or failed, or an AppLovin
+    // interstitial.
+    static void MakeAdAvailable(string kind)
+    {
+        if (kind == "applovin") AppLovin.MakeAvailable(true);
+        else UnityEngine.Advertisements.Advertisement.MakeAvailable(Enum.Parse<UnityEngine.Advertisements.ShowResult>(kind, true));
     }
 
     // The pointer in viewport units; while an object is dragged, it gets the drag.

@@ -29,6 +29,8 @@ public class Decorations05 : MonoBehaviour
 
 
 		AppLovin.SetSdkKey(GameData.Instance.kAppLovinID);
+		// Routes AppLovin's events to this object's onAppLovinEventReceived.
+		AppLovin.SetUnityAdListener(gameObject.name);
 		AppLovin.InitializeSdk();
 		AppLovin.PreloadInterstitial();
 	}

@@ -27,6 +27,8 @@ public class Decorations08 : MonoBehaviour {
 		}
 
 		AppLovin.SetSdkKey(GameData.Instance.kAppLovinID);
+		// Routes AppLovin's events to this object's onAppLovinEventReceived.
+		AppLovin.SetUnityAdListener(gameObject.name);
 		AppLovin.InitializeSdk();
 		AppLovin.PreloadInterstitial();
 	}

@@ -44,6 +44,8 @@ public class Decorations09 : MonoBehaviour
         // For AppLOVIN AD
 
         AppLovin.SetSdkKey(GameData.Instance.kAppLovinID);
+        // Routes AppLovin's events to this object's onAppLovinEventReceived.
+        AppLovin.SetUnityAdListener(gameObject.name);
         AppLovin.InitializeSdk();
 
         // Set Video Ready to show users

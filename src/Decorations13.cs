@@ -21,6 +21,8 @@ public class Decorations13 : MonoBehaviour {
 			Debug.Log ("Platform not supported");
 		}
 		AppLovin.SetSdkKey (GameData.Instance.kAppLovinID);
+		// Routes AppLovin's events to this object's onAppLovinEventReceived.
+		AppLovin.SetUnityAdListener (gameObject.name);
 		AppLovin.InitializeSdk ();
 		AppLovin.PreloadInterstitial ();
 	}

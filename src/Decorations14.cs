@@ -33,6 +33,8 @@ public class Decorations14 : MonoBehaviour
             Debug.Log(string.Format("Platform not supported"));
         }
         AppLovin.SetSdkKey(GameData.Instance.kAppLovinID);
+        // Routes AppLovin's events to this object's onAppLovinEventReceived.
+        AppLovin.SetUnityAdListener(gameObject.name);
         AppLovin.InitializeSdk();
         AppLovin.PreloadInterstitial();
     }

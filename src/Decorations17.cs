@@ -31,6 +31,8 @@ public class Decorations17 : MonoBehaviour
             UnityEngine.Debug.Log("Platform not supported");
         }
         AppLovin.SetSdkKey(GameData.Instance.kAppLovinID);
+        // Routes AppLovin's events to this object's onAppLovinEventReceived.
+        AppLovin.SetUnityAdListener(gameObject.name);
         AppLovin.InitializeSdk();
         AppLovin.PreloadInterstitial();
     }

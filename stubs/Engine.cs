@@ -162,6 +162,15 @@ namespace UnityEngine
             return list.ToArray();
         }
 
+        public void SendMessage(string methodName, object value)
+        {
+            foreach (var c in components.ToArray())
+            {
+                var m = c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (c is MonoBehaviour && m != null) EngineLoop.Call(c, m, value);
+            }
+        }
+
         public static GameObject Find(string name)
         {
             foreach (var root in EngineLoop.roots.ToArray())
@@ -258,6 +267,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<Behaviour> behaviours = new List<Behaviour>();
         internal static readonly List<Coroutine> routines = new List<Coroutine>();
+        static readonly List<KeyValuePair<int, Action>> later = new List<KeyValuePair<int, Action>>();
         internal static int frame;
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
@@ -281,6 +291,15 @@ namespace UnityEngine
             Screen.width = 1024;
             Screen.height = 768;
             Random.Reset();
+            later.Clear();
+            Advertisements.Advertisement.Reset();
+            AppLovin.Reset();
+        }
+
+        // Runs an action after that many frames, whatever the time scale.
+        internal static void After(int frames, Action action)
+        {
+            later.Add(new KeyValuePair<int, Action>(frame + frames, action));
         }
 
         public static void RunSeconds(float seconds)
@@ -304,6 +323,11 @@ namespace UnityEngine
             foreach (var c in routines.ToArray())
                 if (!c.done && c.startFrame < frame && time >= c.resumeAt - 0.0001f) Advance(c);
             routines.RemoveAll(c => c.done);
+            foreach (var due in later.FindAll(d => d.Key <= frame))
+            {
+                later.Remove(due);
+                due.Value();
+            }
             Input.EndFrame();
         }
 
@@ -350,6 +374,12 @@ namespace UnityEngine
                 if (result is IEnumerator routine) ((MonoBehaviour)b).StartCoroutine(routine);
             }
             catch (TargetInvocationException e) { Fail(b, e.InnerException); }
+        }
+
+        internal static void Call(Component c, MethodInfo m, object value)
+        {
+            try { m.Invoke(c, new[] { value }); }
+            catch (TargetInvocationException e) { Fail(c, e.InnerException); }
         }
 
         static void Fail(Component where, Exception e)
