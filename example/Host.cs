@@ -150,19 +150,23 @@ public class Host
         return script;
     }
 
-    // An object, or a scene field's placeholder written PATH:FIELD or PATH:FIELD[i].
+    // An object, or a scene field's placeholder written PATH:FIELD or PATH:FIELD[i], and a child
+    // of it written PATH:FIELD/CHILD.
     public GameObject Resolve(string reference)
     {
         int colon = reference.IndexOf(':');
         if (colon < 0) return Find(reference);
         var go = Find(reference.Substring(0, colon));
-        var m = Regex.Match(reference.Substring(colon + 1), @"^(\w+)(?:\[(\d+)\])?$");
+        var m = Regex.Match(reference.Substring(colon + 1), @"^(\w+)(?:\[(\d+)\])?(?:/(.+))?$");
         var field = go.GetComponents<MonoBehaviour>().Select(s => s.GetType().GetField(m.Groups[1].Value)).FirstOrDefault(f => f != null)
             ?? throw new ArgumentException("no field " + reference);
         var script = go.GetComponents<MonoBehaviour>().First(s => s.GetType().GetField(field.Name) == field);
         var value = field.GetValue(script);
         if (m.Groups[2].Success) value = ((Array)value).GetValue(int.Parse(m.Groups[2].Value));
-        return value is Component c ? c.gameObject : (GameObject)value;
+        var found = value is Component c ? c.gameObject : (GameObject)value;
+        foreach (var part in m.Groups[3].Success ? m.Groups[3].Value.Split('/') : new string[0])
+            found = Child(found, part) ?? throw new ArgumentException("no object " + reference);
+        return found;
     }
 
     // set PATH SCRIPT.FIELD[i] VALUE, or set CLASS.FIELD VALUE for a static flag or number.
