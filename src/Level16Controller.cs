@@ -130,7 +130,7 @@ public class Level16Controller : MonoBehaviour {
 
 	public void showTargetBook()
 	{
-		Debug.Log("Level15: TargetBook Opened.");
+		Debug.Log("Level16: TargetBook Opened.");
 		SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot(SoundManager.Instance.click);
 		StartCoroutine(OpenTargetBook());
 	}
@@ -807,6 +807,7 @@ public class Level16Controller : MonoBehaviour {
 			yield return new WaitForSeconds(0.5f);
 			MainCharacter.gameObject.transform.Find("Dropper").gameObject.SetActive(false);
 			MainCharacter.gameObject.transform.Find("Dropper_Liquid").gameObject.SetActive(false);
+			PlayerPrefs.SetString("DropperReached","false");
 			PlayerPrefs.SetString(SharedPreferences.isLevel16Item08Completed,"true");
 			MainCharacter.gameObject.transform.Find("Dropper_Final").gameObject.SetActive(true);
 			SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot(SoundManager.Instance.Particles[4]);
