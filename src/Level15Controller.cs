@@ -1059,7 +1059,7 @@ public class Level15Controller : MonoBehaviour
 			Particles [1].SetActive (true);
 			// The stored level count is written as soon as the celebration starts, before the end
 			// screen appears.
-			PlayerPrefs.SetInt (SharedPreferences.LevelsWon, 12);
+			PlayerPrefs.SetInt (SharedPreferences.LevelsWon, 15);
 			yield return new WaitForSeconds (7.0f);
 			Particles [1].SetActive (false);
 			yield return new WaitForSeconds (0.5f);
