@@ -827,7 +827,7 @@ public class Level13Controller : MonoBehaviour
         // 10 is the "nothing chosen" marker for all four makeup IDs; see
         // SetMakeupItemsToCharacter.
         Lipstick_ID = Pattern_ID = Eyeshadow_ID = Blushon_ID = 10;
-        HairSprayPopup.isPopupClosed = false;
+        SprayPopup.isPopupClosed = false;
 
         MainSidePanelItems[1].GetComponent<DragsHandler13>().enabled = false;
         MainSidePanelItems[1].GetComponent<Button>().enabled = true;

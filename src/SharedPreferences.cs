@@ -568,10 +568,11 @@ public class SharedPreferences
     public static string FromAdsPopup = "FromAdsPopup"; 
 
     /// <summary>
-    /// Unlike every other member, this is an array of twelve keys, "Level01" to "Level12", reached
-    /// by index; index 0 means level 1, so a level number n maps to LockRemoved[n - 1].
+    /// Unlike every other member, this is an array of fourteen keys, "Level01" to "Level14", reached
+    /// by index; index 0 means level 1, so a level number n maps to LockRemoved[n - 1], and a won
+    /// level n writes LockRemoved[n], the next level's lock.
     /// </summary>
-    public static string[] LockRemoved = { "Level01", "Level02", "Level03", "Level04", "Level05", "Level06", "Level07", "Level08", "Level09", "Level10", "Level11", "Level12" };
+    public static string[] LockRemoved = { "Level01", "Level02", "Level03", "Level04", "Level05", "Level06", "Level07", "Level08", "Level09", "Level10", "Level11", "Level12", "Level13", "Level14" };
 
 
     //***************ADS******************
