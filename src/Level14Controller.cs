@@ -714,7 +714,7 @@ public class Level14Controller : MonoBehaviour {
 		MainCharacter.gameObject.transform.Find ("HairBand").gameObject.SetActive (false);
 		MainCharacter.gameObject.transform.Find ("Necklace").gameObject.SetActive (false);
 		MainCharacter.gameObject.transform.Find ("Bracelet").gameObject.SetActive (false);
-		MainCharacter.gameObject.transform.Find ("HairBand").gameObject.SetActive (false);
+		MainCharacter.gameObject.transform.Find ("HandBag").gameObject.SetActive (false);
 		MainCharacter.gameObject.transform.Find("Shoes").gameObject.transform.GetComponent<Image>().sprite = Resources.Load<Sprite>("GamePlayScene/Level14/7_Shoes/Shoes_3");
 	}
 }
