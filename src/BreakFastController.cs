@@ -110,7 +110,7 @@ public class BreakFastController : MonoBehaviour {
         Corn2Box.GetComponent<DragsHandlerBreakFast>().enabled = false;
         Corn3Box.GetComponent<DragsHandlerBreakFast>().enabled = false;
         Corn2Box.GetComponent<Button>().enabled = true;
-        Corn2Box.GetComponent<Button>().enabled = true;
+        Corn3Box.GetComponent<Button>().enabled = true;
 
         if (PlayerPrefs.GetString(SharedPreferences.isBreakFastReady) != "true")
         {
