@@ -645,12 +645,12 @@ public class Level12Controller : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Gated only on both cucumbers being placed, not on the mask. This finishes the mask stage by
-	/// drying the face.
+	/// Gated on both cucumbers being placed and the mask being rinsed off. This finishes the mask
+	/// stage by drying the face.
 	/// </summary>
 	IEnumerator RemoveWaterDropsOfMaskWithTowel(){
 		yield return new WaitForSeconds(0.5f);
-		if(DragsHandler12.isTowelDragging && isC1Active && isC2Active){
+		if(DragsHandler12.isTowelDragging && !isMaskActive && isC1Active && isC2Active){
 			if(mousePos.x>=0.3f && mousePos.x<=0.9f && mousePos.y>=0.1f && mousePos.y<=0.5f){
 				yield return new WaitForSeconds(2f);
 				MainCharacter.gameObject.transform.Find("WaterDrops1").gameObject.SetActive(false);
@@ -680,7 +680,7 @@ public class Level12Controller : MonoBehaviour {
 				yield return new WaitForSeconds(0.15f);
 				MainSidePanelItems[1].gameObject.transform.Find("Item2aDragging").gameObject.transform.Find("Water").gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("GamePlayScene/Level12/Shower/showerParticles_"+i);
 				if(i==3){
-					i=1;
+					i=0;
 				}
 			}
 		}
