@@ -645,12 +645,12 @@ public class Level12Controller : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Gated on both cucumbers being placed and the mask being rinsed off. This finishes the mask
-	/// stage by drying the face.
+	/// Gated only on both cucumbers being placed, not on the mask. This finishes the mask stage by
+	/// drying the face.
 	/// </summary>
 	IEnumerator RemoveWaterDropsOfMaskWithTowel(){
 		yield return new WaitForSeconds(0.5f);
-		if(DragsHandler12.isTowelDragging && !isMaskActive && isC1Active && isC2Active){
+		if(DragsHandler12.isTowelDragging && isC1Active && isC2Active){
 			if(mousePos.x>=0.3f && mousePos.x<=0.9f && mousePos.y>=0.1f && mousePos.y<=0.5f){
 				yield return new WaitForSeconds(2f);
 				MainCharacter.gameObject.transform.Find("WaterDrops1").gameObject.SetActive(false);
