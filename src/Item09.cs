@@ -23,7 +23,8 @@ public class Item09 : MonoBehaviour, IDragHandler, IEndDragHandler, IDropHandler
 			SharedPreferences.CutleryPopup02Item07Position };
 		// Saved as Vector3.ToString(): "(x, y, z)".
 		string[] xyz = PlayerPrefs.GetString (keys [PieceNo (gameObject) - 1]).Trim ('(', ')').Split (',');
-		transform.position = new Vector3 (float.Parse (xyz [0]), float.Parse (xyz [1]), float.Parse (xyz [2]));
+		System.Globalization.CultureInfo c = System.Globalization.CultureInfo.InvariantCulture;
+		transform.position = new Vector3 (float.Parse (xyz [0], c), float.Parse (xyz [1], c), float.Parse (xyz [2], c));
 	}
 
 	public void OnDrop (PointerEventData eventData) {
