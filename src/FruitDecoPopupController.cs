@@ -60,11 +60,11 @@ public class FruitDecoPopupController : MonoBehaviour {
 	void Update () {
 		// Update polls the static Item03 flags each frame; the placement events arrive through
 		// them, not through callbacks.
+		int reachedBefore = NoofReachedFruits;
 		CheckFruitsReached ();
-		// A coroutine starts every frame; while the count is below 5 each one ends at once. At 5,
-		// one per frame is started until the popup deactivates a second later, so the voice line
-		// and close call can repeat.
-		StartCoroutine (ClosePopupAfterCompletion ());
+		// Started on every frame until the fifth fruit lands, so the voice and close run once.
+		if (reachedBefore < 5)
+			StartCoroutine (ClosePopupAfterCompletion ());
 	}
 
 	public void CheckFruitsReached(){

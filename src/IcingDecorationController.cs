@@ -49,10 +49,11 @@ public class IcingDecorationController : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
+		int reachedBefore = NoofReachedIcings;
 		CheckIcingItemsReached ();
-		// Started every frame; only does work once all three icings are placed, and until the
-		// popup is deactivated may start repeatedly.
-		StartCoroutine (ClosePopupAfterCompletion());
+		// Started on every frame until the third icing lands, so the voice and close run once.
+		if (reachedBefore < 3)
+			StartCoroutine (ClosePopupAfterCompletion());
 	}
 
 
