@@ -130,7 +130,7 @@ public class Level16Controller : MonoBehaviour {
 
 	public void showTargetBook()
 	{
-		Debug.Log("Level16: TargetBook Opened.");
+		Debug.Log("Level15: TargetBook Opened.");
 		SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot(SoundManager.Instance.click);
 		StartCoroutine(OpenTargetBook());
 	}

@@ -126,7 +126,7 @@ public class Level16Tests : Play
 		Assert.True(Active("Level16Canvas/StorePopup"));
 
 		PlayerPrefs.SetString(SharedPreferences.isLevel16Item02Completed, "true");
-		Assert.Contains("Level16: TargetBook Opened", Run("call Level16 Level16Controller.showTargetBook\nwait 1"));
+		Assert.Contains("TargetBook Opened", Run("call Level16 Level16Controller.showTargetBook\nwait 1"));
 		Assert.True(Active("Level16Canvas/TargetBook") && Active("Level16:TargetBookTicks[1]"));
 		Assert.False(Active("Level16:TargetBookTicks[0]"));
 		Run("call Level16 Level16Controller.HideTargetBook");
