@@ -30,7 +30,7 @@ public class DragsHandler06 : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
 	{
 		string positionKey = SetDragging (false);
 		DraggingImage ().gameObject.SetActive (false);
-		DraggingImage ().position = PlayerPrefs.GetString (positionKey) == "" ? startPosition : SavedPosition (positionKey);
+		DraggingImage ().position = PlayerPrefs.GetString (positionKey) == "" ? startPosition : SavedPosition.Read (positionKey);
 	}
 
 	Transform DraggingImage ()
@@ -53,13 +53,5 @@ public class DragsHandler06 : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
 		case "Fuse04": isFuse04Dragging = value; return SharedPreferences.BatteryFuse04Position;
 		}
 		return "";
-	}
-
-	// The popups save positions as Vector3.ToString () text: "(x, y, z)".
-	static Vector3 SavedPosition (string key)
-	{
-		string[] xyz = PlayerPrefs.GetString (key).Trim ('(', ')').Split (',');
-		System.Globalization.CultureInfo c = System.Globalization.CultureInfo.InvariantCulture;
-		return new Vector3 (float.Parse (xyz [0], c), float.Parse (xyz [1], c), float.Parse (xyz [2], c));
 	}
 }

@@ -34,7 +34,7 @@ public class DragsHandler13 : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
 	{
 		string positionKey = SetDragging (false);
 		DraggingImage ().gameObject.SetActive (false);
-		DraggingImage ().position = PlayerPrefs.GetString (positionKey) == "" ? startPosition : SavedPosition (positionKey);
+		DraggingImage ().position = PlayerPrefs.GetString (positionKey) == "" ? startPosition : SavedPosition.Read (positionKey);
 		if (!Poured ()) {
 			GetComponent<Image> ().enabled = true;
 		}
@@ -83,13 +83,5 @@ public class DragsHandler13 : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
 		case "Spoon": return Item13.PerfumeSpoonReached;
 		}
 		return false;
-	}
-
-	// Positions are saved as Vector3.ToString () text: "(x, y, z)".
-	static Vector3 SavedPosition (string key)
-	{
-		string[] xyz = PlayerPrefs.GetString (key).Trim ('(', ')').Split (',');
-		System.Globalization.CultureInfo c = System.Globalization.CultureInfo.InvariantCulture;
-		return new Vector3 (float.Parse (xyz [0], c), float.Parse (xyz [1], c), float.Parse (xyz [2], c));
 	}
 }

@@ -28,9 +28,6 @@ public class DragsHandlerBreakFast : MonoBehaviour, IDragHandler, IEndDragHandle
 				PlayerPrefs.SetString(reachedKey, "true");
 		}
 
-		// Positions are saved as Vector3.ToString() text: "(x, y, z)".
-		string[] xyz = PlayerPrefs.GetString(positionKey).Trim('(', ')').Split(',');
-		System.Globalization.CultureInfo c = System.Globalization.CultureInfo.InvariantCulture;
-		transform.position = new Vector3(float.Parse(xyz[0], c), float.Parse(xyz[1], c), float.Parse(xyz[2], c));
+		transform.position = SavedPosition.Read(positionKey);
 	}
 }

@@ -30,7 +30,7 @@ public class Item03 : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
 
 	public void OnEndDrag (PointerEventData eventData) {
 		string key = (name.StartsWith ("Fruit") ? FruitPositions : IcingPositions) [Number (name) - 1];
-		transform.position = SavedPosition (key);
+		transform.position = SavedPosition.Read (key);
 	}
 
 	public void OnDrop (PointerEventData eventData) {
@@ -56,12 +56,5 @@ public class Item03 : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
 	// The number at the end of a name such as Fruit03 or Spot05.
 	static int Number (string name) {
 		return name [name.Length - 1] - '0';
-	}
-
-	// The popups save positions as Vector3.ToString () text: "(x, y, z)".
-	static Vector3 SavedPosition (string key) {
-		string[] xyz = PlayerPrefs.GetString (key).Trim ('(', ')').Split (',');
-		System.Globalization.CultureInfo c = System.Globalization.CultureInfo.InvariantCulture;
-		return new Vector3 (float.Parse (xyz [0], c), float.Parse (xyz [1], c), float.Parse (xyz [2], c));
 	}
 }

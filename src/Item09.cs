@@ -21,10 +21,7 @@ public class Item09 : MonoBehaviour, IDragHandler, IEndDragHandler, IDropHandler
 			SharedPreferences.CutleryPopup02Item03Position, SharedPreferences.CutleryPopup02Item04Position,
 			SharedPreferences.CutleryPopup02Item05Position, SharedPreferences.CutleryPopup02Item06Position,
 			SharedPreferences.CutleryPopup02Item07Position };
-		// Saved as Vector3.ToString(): "(x, y, z)".
-		string[] xyz = PlayerPrefs.GetString (keys [PieceNo (gameObject) - 1]).Trim ('(', ')').Split (',');
-		System.Globalization.CultureInfo c = System.Globalization.CultureInfo.InvariantCulture;
-		transform.position = new Vector3 (float.Parse (xyz [0], c), float.Parse (xyz [1], c), float.Parse (xyz [2], c));
+		transform.position = SavedPosition.Read (keys [PieceNo (gameObject) - 1]);
 	}
 
 	public void OnDrop (PointerEventData eventData) {
