@@ -141,8 +141,6 @@ public class Host
         if (!active) go.SetActive(false);
     }
 
-    public T Script<T>(string path) { return Find(path).GetComponents<T>().First(); }
-
     object Script(GameObject go, string className)
     {
         var script = go.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == className);
@@ -158,10 +156,9 @@ public class Host
         if (colon < 0) return Find(reference);
         var go = Find(reference.Substring(0, colon));
         var m = Regex.Match(reference.Substring(colon + 1), @"^(\w+)(?:\[(\d+)\])?(?:/(.+))?$");
-        var field = go.GetComponents<MonoBehaviour>().Select(s => s.GetType().GetField(m.Groups[1].Value)).FirstOrDefault(f => f != null)
+        var script = go.GetComponents<MonoBehaviour>().FirstOrDefault(s => s.GetType().GetField(m.Groups[1].Value) != null)
             ?? throw new ArgumentException("no field " + reference);
-        var script = go.GetComponents<MonoBehaviour>().First(s => s.GetType().GetField(field.Name) == field);
-        var value = field.GetValue(script);
+        var value = script.GetType().GetField(m.Groups[1].Value).GetValue(script);
         if (m.Groups[2].Success) value = ((Array)value).GetValue(int.Parse(m.Groups[2].Value));
         var found = value is Component c ? c.gameObject : (GameObject)value;
         foreach (var part in m.Groups[3].Success ? m.Groups[3].Value.Split('/') : new string[0])
