@@ -67,7 +67,7 @@ public class Host
         switch (verb)
         {
             case "obj": MakePath(a[0], a.Length < 2 || a[1] != "off"); break;
-            case "add": Find(a[0]).AddComponent(FindType(a[1])); break;
+            case "add": Find(a[0]).AddComponent(FindType(a[1]), a.Length < 3 || a[2] != "off"); break;
             case "on": Find(a[0]).SetActive(true); break;
             case "off": Find(a[0]).SetActive(false); break;
             case "set": SetField(a); break;
@@ -99,6 +99,14 @@ public class Host
             if (t != null) return t;
         }
         throw new ArgumentException("no class " + name);
+    }
+
+    // The static forms of call and set reach the game's own classes only, never the engine's.
+    static Type GameType(string name)
+    {
+        var t = FindType(name);
+        if (t.Assembly != Assemblies[0]) throw new ArgumentException(name + " is not a class of the game");
+        return t;
     }
 
     // Objects are named by their path from a scene root, e.g. Canvas/Popup/Item1a.
@@ -172,8 +180,9 @@ public class Host
         if (a.Length == 2)
         {
             var parts = a[0].Split('.');
-            var f = FindType(parts[0]).GetField(parts[1], BindingFlags.Static | BindingFlags.Public)
+            var f = GameType(parts[0]).GetField(parts[1], BindingFlags.Static | BindingFlags.Public)
                 ?? throw new ArgumentException("no static field " + a[0]);
+            if (f.DeclaringType == typeof(SharedPreferences)) throw new ArgumentException(a[0] + " is a PlayerPrefs key, not a value a screen sets");
             if (f.FieldType.IsArray) throw new ArgumentException("only single values are set");
             f.SetValue(null, Convert(a[1], f.FieldType));
             return;
@@ -204,7 +213,7 @@ public class Host
     {
         bool onScript = a.Length > 1 && a[1].Contains('.');
         var target = onScript ? Script(Find(a[0]), a[1].Split('.')[0]) : null;
-        var type = onScript ? target.GetType() : FindType(a[0].Split('.')[0]);
+        var type = onScript ? target.GetType() : GameType(a[0].Split('.')[0]);
         var name = (onScript ? a[1] : a[0]).Split('.')[1];
         var args = a.Skip(onScript ? 2 : 1).ToArray();
         var method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)

@@ -135,13 +135,14 @@ namespace UnityEngine
 
         public T AddComponent<T>() { return (T)(object)AddComponent(typeof(T)); }
 
-        public Component AddComponent(Type type)
+        // enabled false: the script is added unticked, as a scene can hold it (Awake only).
+        public Component AddComponent(Type type, bool enabled = true)
         {
             var c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
             components.Add(c);
             if (c is MonoBehaviour && type.Assembly != typeof(Object).Assembly) EngineLoop.FillSceneFields(c);
-            if (c is Behaviour b) EngineLoop.behaviours.Add(b);
+            if (c is Behaviour b) { b.enabled = enabled; EngineLoop.behaviours.Add(b); }
             if (activeInHierarchy) EngineLoop.Wake(c);
             return c;
         }

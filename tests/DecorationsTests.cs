@@ -85,4 +85,17 @@ public class DecorationsTests : Play
         for (int i = 0; i < 72; i++) Assert.False(Active($"Decorations:AdImages[{i}]"));
         Assert.All(Decorations14.Level14Deco, Assert.True);
     }
+
+    [Fact]
+    public void HostCommandsCannotSetThePurchaseFlag()
+    {
+        Open("Decorations01");
+        string output = Run("pref isAllDecorationsPurchased true\ncall PlayerPrefs.SetString isAllDecorationsPurchased true\n"
+            + "set SharedPreferences.isAllDecorationsPurchased myFlag\npref myFlag true\nset Level2Controller.RingID 1\nwait 0.05");
+        Assert.Equal(3, output.Split("[error]").Length - 1);
+        Assert.Equal("", Pref(SharedPreferences.isAllDecorationsPurchased));
+        Assert.Equal("isAllDecorationsPurchased", SharedPreferences.isAllDecorationsPurchased);
+        Assert.True(Active("Decorations:AdImages[9]"));
+        Assert.Equal(1, Level2Controller.RingID);
+    }
 }

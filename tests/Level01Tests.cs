@@ -74,9 +74,8 @@ public class Level01Tests : Play
         Run("obj Level1 off\nadd Level1 Level1Controller\nadd Level1 TutorialManager01Hands\non Level1\n"
             + $"obj Canvas\nadd Canvas Canvas\nobj Canvas/SidePanel/PanelDrag/MainBarItem3/Item3a\nobj {D} off\nobj {D}/Top\n"
             + $"obj {D}/DeoRefillButton\nadd {D}/DeoRefillButton DeoRefillButton\nadd {D}/DeoRefillButton Image\n"
-            + $"add {D} DeoDorandPopup\nadd {D} DeoRefillButtonAnim\nset {D} DeoDorandPopup.MyCanvas @Canvas\n"
+            + $"add {D} DeoDorandPopup\nadd {D} DeoRefillButtonAnim off\nset {D} DeoDorandPopup.MyCanvas @Canvas\n"
             + $"set {D} DeoRefillButtonAnim.refillButton @{D}/DeoRefillButton");
-        Obj(D).GetComponent<DeoRefillButtonAnim>().enabled = false;
         Run($"on {D}\nwait 1.1");
     }
 

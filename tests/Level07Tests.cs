@@ -13,12 +13,11 @@ public class Level07Tests : Play
         Item07.isEmptyKnifeReached = Item07.isCheeseKnifeReached = Item07.isTomatoReached = Item07.isSaladReached = false;
         SandwichPopup.canStartTutorial = false;
         string scene = "obj Level7 off\nadd Level7 TutorialManager07Popups\non Level7\nobj Canvas\nadd Canvas Canvas\n"
-            + $"obj {Item5}\nobj {S} off\nobj {S}/body\nobj {S}/CheesePlate\nadd {S}/body Item07\nadd {S}/CheesePlate Item07\n"
+            + $"obj {Item5}\nadd {Item5} DragsHandler07 off\nobj {S} off\nobj {S}/body\nobj {S}/CheesePlate\nadd {S}/body Item07\nadd {S}/CheesePlate Item07\n"
             + $"obj {K}/Knife03Dragging off\nadd {K} DragsHandler07\n";
         for (int i = 1; i <= 2; i++)
             scene += $"obj {S}/PanelDrag/Salad0{i}/Item0{i}\nadd {S}/PanelDrag/Salad0{i}/Item0{i} DragsHandler07\n";
         Run(scene + $"add {S} SandwichPopup\nset {S} SandwichPopup.PanelDrag @{S}/PanelDrag\nset {S} SandwichPopup.MyCanvas @Canvas");
-        Obj(Item5).GetComponent<DragsHandler07>().enabled = false;
         Run($"on {S}\nwait 1");
     }
 
@@ -71,11 +70,9 @@ public class Level07Tests : Play
     {
         const string D = "Canvas/DeoPopup";
         Run("obj Level7 off\nadd Level7 TutorialManager07Popups\non Level7\nobj Canvas\nadd Canvas Canvas\n"
-            + $"obj {Item4}/Item4aDragging off\nobj {D} off\nobj {D}/Top\nobj {D}/DeoRefillButton\nadd {D}/DeoRefillButton DeoRefillButton\n"
-            + $"add {D} DeoDorandPopup07\nadd {D} DeoRefillButtonAnim\nset {D} DeoDorandPopup07.MyCanvas @Canvas\n"
+            + $"obj {Item4}/Item4aDragging off\nadd {Item4} DragsHandler07 off\nobj {D} off\nobj {D}/Top\nobj {D}/DeoRefillButton\nadd {D}/DeoRefillButton DeoRefillButton\n"
+            + $"add {D} DeoDorandPopup07\nadd {D} DeoRefillButtonAnim off\nset {D} DeoDorandPopup07.MyCanvas @Canvas\n"
             + $"set {D} DeoRefillButtonAnim.refillButton @{D}/DeoRefillButton");
-        Obj(D).GetComponent<DeoRefillButtonAnim>().enabled = false;
-        Obj(Item4).GetComponent<DragsHandler07>().enabled = false;
         Assert.Contains("can't be dragged", Run($"on {D}\nwait 1\ndrag {Item4}"));
         for (int step = 1; step <= 3; step++)
         {
