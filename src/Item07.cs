@@ -1,10 +1,12 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 /// <summary>
 /// Level 7's drop targets in the sandwich popup: the knife (Knife01) on the CheesePlate picks up
-/// the cheese; the knife, the tomato (Salad01) and the salad (Salad02) on the bread (body). A drop
-/// sets the flag that SandwichPopup polls and clears.
+/// the cheese; the knife, once it carries the cheese (SandwichPopup's CheeseKnife sprite), the
+/// tomato (Salad01) and the salad (Salad02) on the bread (body). A drop sets the flag that
+/// SandwichPopup polls and clears.
 /// </summary>
 public class Item07 : MonoBehaviour, IDropHandler {
 
@@ -13,7 +15,10 @@ public class Item07 : MonoBehaviour, IDropHandler {
 	public void OnDrop (PointerEventData eventData) {
 		switch (eventData.pointerDrag.transform.parent.name + " on " + gameObject.name) {
 		case "Knife01 on CheesePlate": isEmptyKnifeReached = true; break;
-		case "Knife01 on body": isCheeseKnifeReached = true; break;
+		case "Knife01 on body":
+			if (eventData.pointerDrag.GetComponent<Image> ().sprite == transform.parent.GetComponent<SandwichPopup> ().CheeseKnife)
+				isCheeseKnifeReached = true;
+			break;
 		case "Salad01 on body": isTomatoReached = true; break;
 		case "Salad02 on body": isSaladReached = true; break;
 		}

@@ -25,6 +25,8 @@ public class Item09 : MonoBehaviour, IDragHandler, IEndDragHandler, IDropHandler
 	}
 
 	public void OnDrop (PointerEventData eventData) {
+		if (gameObject.name != "OffCutlery")
+			return;
 		switch (PieceNo (eventData.pointerDrag)) {
 		case 1: isCutleryPopup02Item01Reached = true; break;
 		case 2: isCutleryPopup02Item02Reached = true; break;

@@ -822,6 +822,7 @@ public class Level12Controller : MonoBehaviour {
 		isMaskActive = false;
 		isCucumberActive = false;
 		isC1Active = isC2Active = false;
+		Item12.isCucumber1Reached = Item12.isCucumber2Reached = false;
 		// Starts at 1, so the soap (item 0) stays usable. All other tools stay locked until the
 		// step before them finishes.
 		for(int i=1; i<7; i++){

@@ -191,6 +191,7 @@ public class SandwichPopup : MonoBehaviour {
 		isSandwichReady = false;
 		isCheeseActive = false;
 		isPopupClosed = false;
+		Item07.isEmptyKnifeReached = Item07.isCheeseKnifeReached = Item07.isTomatoReached = Item07.isSaladReached = false;
 		
 		transform.Find("CheeseKnifeAnim").gameObject.SetActive(false);
 		

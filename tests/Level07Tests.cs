@@ -10,7 +10,6 @@ public class Level07Tests : Play
 
     void OpenSandwich()
     {
-        Item07.isEmptyKnifeReached = Item07.isCheeseKnifeReached = Item07.isTomatoReached = Item07.isSaladReached = false;
         SandwichPopup.canStartTutorial = false;
         string scene = "obj Level7 off\nadd Level7 TutorialManager07Popups\non Level7\nobj Canvas\nadd Canvas Canvas\n"
             + $"obj {Item5}\nadd {Item5} DragsHandler07 off\nobj {S} off\nobj {S}/body\nobj {S}/CheesePlate\nadd {S}/body Item07\nadd {S}/CheesePlate Item07\n"
@@ -53,6 +52,18 @@ public class Level07Tests : Play
         Assert.True(SandwichPopup.canStartTutorial);
         Assert.False(SandwichPopup.isPopupClosed);
         NoErrors();
+    }
+
+    [Fact]
+    public void OnlyTheCheeseKnifeCountsOnTheBreadAndReopeningCountsNoDrop()
+    {
+        OpenSandwich();
+        Run($"drag {K}\nmove 0.5 0.5\ndrop {S}/CheesePlate\ncall {S} SandwichPopup.CloseSandwichPopup\non {S}\nwait 1.5");
+        Assert.Equal("SimpleKnife", Sprite(K));
+        Drop(K, "body");
+        Drop(K, "CheesePlate");
+        Assert.False(Active($"{S}/CheeseOnBread"));
+        Assert.Contains("[sound] WantMore", Drop(K, "body"));
     }
 
     [Fact]

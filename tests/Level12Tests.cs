@@ -12,7 +12,6 @@ public class Level12Tests : Play
 		DragsHandler12.isSoapDragging = DragsHandler12.isShowerDragging = DragsHandler12.isTowelDragging = false;
 		DragsHandler12.isTwizzerDragging = DragsHandler12.isPimpleDragging = false;
 		DragsHandler12.isMaskBrushDragging = DragsHandler12.isCucumberDragging = false;
-		Item12.isCucumber1Reached = Item12.isCucumber2Reached = false;
 	}
 
 	static string Tool(int n) { return $"Level12/MainSidePanel/PanelDrag/MainBarItem{n}/Item{n}a"; }
@@ -128,7 +127,7 @@ public class Level12Tests : Play
 	}
 
 	[Fact]
-	public void MaskCucumbersRinseAndDryCompleteItems4And5()
+	public void MaskCucumbersRinseAndDryCompleteItems4And5AndAReplayNeedsNewCucumbers()
 	{
 		Open();
 		PutMaskOn(true);
@@ -143,6 +142,9 @@ public class Level12Tests : Play
 		Assert.False(Active(Character + "WaterDrops1"));
 		Assert.Equal("true", Pref(SharedPreferences.isLevel12Item04Completed));
 		Assert.Equal("true", Pref(SharedPreferences.isLevel12Item05Completed));
+		Run("off Level12\non Level12\nwait 3.5");
+		PutMaskOn(false);
+		Assert.False(Active(Character + "Cucumber1") || Active(Character + "Cucumber2"));
 		NoErrors();
 	}
 

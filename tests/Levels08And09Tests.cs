@@ -154,9 +154,12 @@ public class Levels08And09Tests : Play
     }
 
     [Fact]
-    public void APieceDroppedBesideTheTrayGoesBack()
+    public void APieceDroppedBesideTheTrayOrOnAnotherPieceGoesBack()
     {
         OpenCutlery("CutleryPopup02", 5);
+        Run("drag Level9/Cutlery/Bar/Item02\nmove 0.5 0.5\ndrop Level9/Cutlery/Bar/Item05\nwait 1");
+        Assert.False(Active("Level9/Cutlery/OffCutlery/2"));
+        Assert.True(Active("Level9/Cutlery/Bar/Item02"));
         Run("drag Level9/Cutlery/Bar/Item01\nmove 0.3 0.6");
         Assert.Equal(0.6f * 768, Obj("Level9/Cutlery/Bar/Item01").transform.position.y, 1);
         Run("release\nwait 0.6");
