@@ -133,6 +133,7 @@ public class BatteryPopup : MonoBehaviour
 			Particles.SetActive (true);
 			yield return new WaitForSeconds (2f);
 			CloseBatteryPopup ();
+			yield break;
 		}
 		StopCoroutine (CloseBatteryPopupAfterFixed ());
 		StartCoroutine (CloseBatteryPopupAfterFixed ());
@@ -173,7 +174,9 @@ public class BatteryPopup : MonoBehaviour
 		Particles.SetActive (true);
 		SoundManager.Instance.GetComponent<AudioSource> ().PlayOneShot (SoundManager.Instance.Particles [0]);
 		yield return new WaitForSeconds (1f);
-		Particles.SetActive (false);
+		// After the fourth fuse the closing effect keeps the particles on.
+		if (NoofReachedFuses < 4)
+			Particles.SetActive (false);
 	}
 
 	public void SaveAllPositions ()

@@ -78,12 +78,14 @@ public class BottomBarController : MonoBehaviour
             }
 
             // The new list appears 0.5 s after the old one is hidden, and CurrentScrollItems
-            // changes only after that wait. A second tap during the wait therefore still sees the
-            // old state.
+            // changes before that wait. A second tap during the wait therefore hides the right
+            // list and ends this transition.
+            CurrentScrollItems = "RingColors";
             yield return new WaitForSeconds(0.5f);
+            if (CurrentScrollItems != "RingColors")
+                yield break;
 
             MapColors.SetActive(true);
-            CurrentScrollItems = "RingColors";
         }
 
         ActiveItem = SelectedRing;
@@ -128,10 +130,12 @@ public class BottomBarController : MonoBehaviour
                     break;
             }
 
+            CurrentScrollItems = "Diamonds";
             yield return new WaitForSeconds(0.5f);
+            if (CurrentScrollItems != "Diamonds")
+                yield break;
 
             MapDiamonds.SetActive(true);
-            CurrentScrollItems = "Diamonds";
             // Diamonds and patterns share SelectedDiamond as the target, so colour picks made
             // after this tint the diamond, not the ring.
             ActiveItem = SelectedDiamond;
@@ -153,11 +157,12 @@ public class BottomBarController : MonoBehaviour
                     break;
             }
 
+            CurrentScrollItems = "Patterns";
             yield return new WaitForSeconds(0.5f);
+            if (CurrentScrollItems != "Patterns")
+                yield break;
 
             MapPatterns.SetActive(true);
-
-            CurrentScrollItems = "Patterns";
         }
     }
 

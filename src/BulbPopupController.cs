@@ -183,9 +183,10 @@ public class BulbPopupController : MonoBehaviour
 		TutorialManager06Popup.StopTutorial (19);
 
 		SoundManager.Instance.GetComponent<AudioSource> ().PlayOneShot (SoundManager.Instance.click);
-		NoOfButtonsPressed++;
 		// The bulb lights only on the second press; that press must come after both wires are
-		// connected.
+		// connected, so a later press counts only once both are.
+		if (NoOfButtonsPressed == 0 || (WiresFull [0].activeSelf && WiresFull [1].activeSelf))
+			NoOfButtonsPressed++;
 		if (NoOfButtonsPressed == 2) {
 			FixedBulb.SetActive (false);
 			LightenBulb.SetActive (true);

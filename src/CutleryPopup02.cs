@@ -176,6 +176,7 @@ public class CutleryPopup02 : MonoBehaviour
         for (int i = 0; i < 5; i++)
         {
             BottomBarMainItems[i].SetActive(true);
+            BottomBarDragging[i].SetActive(true);
         }
         OffCutlery.gameObject.transform.Find("1").gameObject.SetActive(false);
         OffCutlery.gameObject.transform.Find("2").gameObject.SetActive(false);

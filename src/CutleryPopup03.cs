@@ -18,6 +18,7 @@ public class CutleryPopup03 : MonoBehaviour {
     public GameObject LoadingBar;
     public GameObject Particles;
     public static bool isPopupClosed;
+    bool isClosing;
 	// Use this for initialization
 	void Start ()
     {
@@ -38,7 +39,8 @@ public class CutleryPopup03 : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-        // Polls the drop flags every frame and starts a delayed completion check every frame.
+        // Polls the drop flags every frame and starts a delayed completion check every frame;
+        // only the first check that finds all seven placed closes the popup.
         CheckCutleryItemsReached();
         StartCoroutine(HideAfterCompletion());
         if (NoofReachedCutleryItems >= 5)
@@ -175,8 +177,9 @@ public class CutleryPopup03 : MonoBehaviour {
         yield return new WaitForSeconds(0.5f);
         // Seven items are needed here, against five in CutleryPopup02. Both save the same level 9
         // item 3 key.
-        if (NoofReachedCutleryItems >= 7)
+        if (NoofReachedCutleryItems >= 7 && !isClosing)
         {
+            isClosing = true;
             Particles.SetActive(true);
             SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot(SoundManager.Instance.Particles[0]);
             PlayerPrefs.SetString(SharedPreferences.isLevel09Item03Completed, "true");
@@ -212,11 +215,13 @@ public class CutleryPopup03 : MonoBehaviour {
     public void ResetAllObjectsAtStart()
     {
         isPopupClosed = false;
+        isClosing = false;
         NoofReachedCutleryItems = 0;
         LoadingBar.GetComponent<Image>().fillAmount = 0.0f;
         for (int i = 0; i < 7; i++)
         {
             BottomBarMainItems[i].SetActive(true);
+            BottomBarDragging[i].SetActive(true);
         }
         OffCutlery.gameObject.transform.Find("1").gameObject.SetActive(false);
         OffCutlery.gameObject.transform.Find("2").gameObject.SetActive(false);

@@ -34,6 +34,7 @@ public class EyeShadeBar : MonoBehaviour {
 		
 		MapEyeshades.SetActive(true);
 		// The active tab button is drawn at 1.15 scale and the others at 0.9.
+		transform.Find("BottomBar").gameObject.transform.Find("Buttons").gameObject.transform.Find("PatternBtn").gameObject.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
 		transform.Find("BottomBar").gameObject.transform.Find("Buttons").gameObject.transform.Find(ActiveBtn).gameObject.transform.localScale = new Vector3(1.15f, 1.15f, 1.15f);
 		
 		ResetAllObjectsAtStart();
@@ -47,8 +48,8 @@ public class EyeShadeBar : MonoBehaviour {
 	public void onBottomBarMainButtons (string ButtonName){
 		SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot(SoundManager.Instance.click);
 
-		// The old button is shrunk before the switch; ActiveBtn is updated inside the coroutines,
-		// and a second tap within their 0.5 s wait still finds the previous value.
+		// The old button is shrunk before the switch; ActiveBtn is updated as each coroutine
+		// starts, so a second tap within their 0.5 s wait finds the tab tapped last.
 		transform.Find("BottomBar").gameObject.transform.Find("Buttons").gameObject.transform.Find(ActiveBtn).gameObject.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
 
 		switch (ButtonName)
@@ -70,23 +71,27 @@ public class EyeShadeBar : MonoBehaviour {
 	/// changes nothing.
 	/// </summary>
 	IEnumerator ShowEyeShades () {
+		ActiveBtn = "EyeShadeBtn";
 		if (CurrentScrollItems != "EyeShades") {
 			MapPatterns.SetActive (false);
-			yield return new WaitForSeconds(0.5f);
-			MapEyeshades.SetActive (true);
 			CurrentScrollItems = "EyeShades";
+			yield return new WaitForSeconds(0.5f);
+			if (CurrentScrollItems != "EyeShades")
+				yield break;
+			MapEyeshades.SetActive (true);
 		}
-		ActiveBtn = "EyeShadeBtn";
 	}
 	
 	IEnumerator ShowPatterns () {
+		ActiveBtn = "PatternBtn";
 		if (CurrentScrollItems != "Patterns") {
 			MapEyeshades.SetActive (false);
-			yield return new WaitForSeconds(0.5f);
-			MapPatterns.SetActive (true);
 			CurrentScrollItems = "Patterns";
+			yield return new WaitForSeconds(0.5f);
+			if (CurrentScrollItems != "Patterns")
+				yield break;
+			MapPatterns.SetActive (true);
 		}
-		ActiveBtn = "PatternBtn";
 	}
 
 	public void onChangeEyeShade (int eyeshadeID) {

@@ -29,6 +29,7 @@ public class FruitDecoPopupController : MonoBehaviour {
 	bool isFruit03Completed = false;
 	bool isFruit04Completed = false;
 	bool isFruit05Completed = false;
+	bool isClosing = false;
 	public GameObject LoadingBar;
 	public GameObject Particles;
 	public GameObject Tutorial;
@@ -50,6 +51,10 @@ public class FruitDecoPopupController : MonoBehaviour {
 		isFruitDecoPopup02Closed = false;
 		LoadingBar.GetComponent<Image> ().fillAmount = 0.0f;
 		NoofReachedFruits = 0;
+		isClosing = false;
+		// Fruits placed before an early close were hidden; the bar offers all five again.
+		for(int i=0;i<5;i++)
+			BottomBarDragging[i].SetActive(true);
 		SetTheRequiredFruitImages ();
 		SaveAllPositions ();
 		Tutorial.SetActive (true);
@@ -62,8 +67,7 @@ public class FruitDecoPopupController : MonoBehaviour {
 		// them, not through callbacks.
 		CheckFruitsReached ();
 		// A coroutine starts every frame; while the count is below 5 each one ends at once. At 5,
-		// one per frame is started until the popup deactivates a second later, so the voice line
-		// and close call can repeat.
+		// only the first one plays the voice line and closes the popup a second later.
 		StartCoroutine (ClosePopupAfterCompletion ());
 	}
 
@@ -190,7 +194,8 @@ public class FruitDecoPopupController : MonoBehaviour {
 	}
 
 	IEnumerator ClosePopupAfterCompletion(){
-		if(NoofReachedFruits == 5){
+		if(NoofReachedFruits == 5 && !isClosing){
+			isClosing = true;
 			Particles.SetActive(true);
 			SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot(SoundManager.Instance.GirlVoice[2]);
 			// Particles stay on for one second before the popup closes.

@@ -23,6 +23,7 @@ public class IcingDecorationController : MonoBehaviour {
 	/// Reset to 0 in OnEnable; reaching 3 triggers the close.
 	/// </summary>
 	public static int NoofReachedIcings=0;
+	bool isClosing = false;
 
 	public GameObject LoadingBar;
 	public GameObject Particles;
@@ -41,6 +42,7 @@ public class IcingDecorationController : MonoBehaviour {
 		isIcingPopup02Closed = false;
 		LoadingBar.GetComponent<Image> ().fillAmount = 0.0f;
 		NoofReachedIcings = 0;
+		isClosing = false;
 		SetTheRequiredIcingImages ();
 		SaveAllPositions ();
 		Tutorial.SetActive (true);
@@ -50,8 +52,7 @@ public class IcingDecorationController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		CheckIcingItemsReached ();
-		// Started every frame; only does work once all three icings are placed, and until the
-		// popup is deactivated may start repeatedly.
+		// Started every frame; only the first one after all three icings are placed does work.
 		StartCoroutine (ClosePopupAfterCompletion());
 	}
 
@@ -123,11 +124,13 @@ public class IcingDecorationController : MonoBehaviour {
 			BottomBarDragging[i].GetComponent<Image>().sprite = SelectedArray[i];
 			BottomBarMainItems[i].GetComponent<Image>().sprite = SelectedArray[i];
 			BottomBarMainItems[i].SetActive(true);
+			BottomBarDragging[i].SetActive(true);
 		}
 
 	}
 	IEnumerator ClosePopupAfterCompletion(){
-		if(NoofReachedIcings == 3){
+		if(NoofReachedIcings == 3 && !isClosing){
+			isClosing = true;
 			Particles.SetActive(true);
 			SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot(SoundManager.Instance.GirlVoice[7]);
 			// Particles stay on 1.5 seconds before the popup closes.

@@ -119,6 +119,7 @@ public class Level05BottomBar : MonoBehaviour
 	IEnumerator ShowLipstickColors()
 	{
 		// Re-pressing the current tab skips the transition and only updates ActiveBtn.
+		ActiveBtn = "LipstickBtn";
 		if (CurrentScrollItems != "Lipsticks")
 		{
 			switch (CurrentScrollItems)
@@ -136,23 +137,25 @@ public class Level05BottomBar : MonoBehaviour
 			}
 
 			// The two half-second waits stagger hiding the old list, swapping between character
-			// and popup view, and showing the new list.
+			// and popup view, and showing the new list. The new tab counts at once, so a tap on
+			// another tab during the waits hides the right list and ends this transition.
+			CurrentScrollItems = "Lipsticks";
 			yield return new WaitForSeconds(0.5f);
 			// Lipsticks and patterns are edited on the popup, so the character view is hidden for
 			// them.
 			Character.SetActive(false);
 
 			yield return new WaitForSeconds(0.5f);
+			if (CurrentScrollItems != "Lipsticks")
+				yield break;
 			LipstickPopup.SetActive(true);
 			MapLipsticks.SetActive(true);
-			CurrentScrollItems = "Lipsticks";
 		}
-
-		ActiveBtn = "LipstickBtn";
 	}
 
 	IEnumerator ShowEyeshades()
 	{
+		ActiveBtn = "EyeshadeBtn";
 		if (CurrentScrollItems != "Eyeshades")
 		{
 			switch (CurrentScrollItems)
@@ -170,23 +173,23 @@ public class Level05BottomBar : MonoBehaviour
 					break;
 			}
 
+			CurrentScrollItems = "Eyeshades";
 			yield return new WaitForSeconds(0.5f);
 			LipstickPopup.SetActive(false);
 
 			yield return new WaitForSeconds(0.5f);
+			if (CurrentScrollItems != "Eyeshades")
+				yield break;
             // Eyeshade and blush are applied on the character, so it returns and the popup is
             // hidden.
             Character.SetActive(true);
 			MapEyeshades.SetActive(true);
-			CurrentScrollItems = "Eyeshades";
 		}
-
-
-		ActiveBtn = "EyeshadeBtn";
 	}
 
 	IEnumerator ShowBlushOns()
 	{
+		ActiveBtn = "BlushOnBtn";
 		if (CurrentScrollItems != "BlushOns")
 		{
 			switch (CurrentScrollItems)
@@ -204,22 +207,22 @@ public class Level05BottomBar : MonoBehaviour
 					break;				
 			}
 
+			CurrentScrollItems = "BlushOns";
 			yield return new WaitForSeconds(0.5f);
 			LipstickPopup.SetActive(false);
 
 			yield return new WaitForSeconds(0.5f);
+			if (CurrentScrollItems != "BlushOns")
+				yield break;
 			Character.SetActive(true);
 			MapBlushOn.SetActive(true);
-			CurrentScrollItems = "BlushOns";
 		}
-
-
-		ActiveBtn = "BlushOnBtn";
 	}
 
 
 	IEnumerator ShowPatterns()
 	{
+		ActiveBtn = "PatternBtn";
 		if (CurrentScrollItems != "Patterns")
 		{
 			switch (CurrentScrollItems)
@@ -238,17 +241,16 @@ public class Level05BottomBar : MonoBehaviour
 
 			}
 
+			CurrentScrollItems = "Patterns";
 			yield return new WaitForSeconds(0.5f);
 			Character.SetActive(false);
 
 			yield return new WaitForSeconds(0.5f);
+			if (CurrentScrollItems != "Patterns")
+				yield break;
 			LipstickPopup.SetActive(true);
 			MapPatterns.SetActive(true);
-			CurrentScrollItems = "Patterns";
 		}
-
-
-		ActiveBtn = "PatternBtn";
 	}
 
 	public void onChangeLipstick(int lipstickID)

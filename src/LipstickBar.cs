@@ -46,7 +46,8 @@ public class LipstickBar : MonoBehaviour
         MapLipsticks.SetActive(true);
         MapPatterns.SetActive(false);
         // The active tab button is shown at 1.15 scale. onBottomBarMainButtons shrinks it to 0.9
-        // when another tab is chosen.
+        // when another tab is chosen; a pattern tab left open when the bar closed is shrunk here.
+        transform.Find("BottomBar").gameObject.transform.Find("Buttons").gameObject.transform.Find("PatternBtn").gameObject.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
         transform.Find("BottomBar").gameObject.transform.Find("Buttons").gameObject.transform.Find(ActiveBtn).gameObject.transform.localScale = new Vector3(1.15f, 1.15f, 1.15f);
         // The popup appears one second after the bar opens, with its open sound.
         StartCoroutine(ShowLipstickPopup());
@@ -98,29 +99,34 @@ public class LipstickBar : MonoBehaviour
     IEnumerator ShowLipstickColors()
     {
         // Tapping the tab that is already shown skips the swap and its half-second wait.
+        ActiveBtn = "LipstickBtn";
         if (CurrentScrollItems != "Lipsticks")
         {
-            // The old map is hidden at once and the new one appears 0.5 s later.
+            // The old map is hidden at once and the new one appears 0.5 s later, unless another
+            // tab was tapped in between.
             MapPatterns.SetActive(false);
+            CurrentScrollItems = "Lipsticks";
             yield return new WaitForSeconds(0.5f);
+            if (CurrentScrollItems != "Lipsticks")
+                yield break;
             LipstickPopup.SetActive(true);
             MapLipsticks.SetActive(true);
-            CurrentScrollItems = "Lipsticks";
         }
-        ActiveBtn = "LipstickBtn";
     }
 
     IEnumerator ShowPatterns()
     {
+        ActiveBtn = "PatternBtn";
         if (CurrentScrollItems != "Patterns")
         {
             MapLipsticks.SetActive(false);
+            CurrentScrollItems = "Patterns";
             yield return new WaitForSeconds(0.5f);
+            if (CurrentScrollItems != "Patterns")
+                yield break;
             LipstickPopup.SetActive(true);
             MapPatterns.SetActive(true);
-            CurrentScrollItems = "Patterns";
         }
-        ActiveBtn = "PatternBtn";
     }
     /// <summary>
     /// lipstickID is 1-based: sprite index is lipstickID-1, so ID 1 uses element 0. IDs 1 and 2 are

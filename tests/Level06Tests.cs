@@ -89,6 +89,20 @@ public class Level06Tests : Play
         NoErrors();
     }
 
+    [Fact]
+    public void TheBulbLightsOnlyOnceBothWiresAreConnected()
+    {
+        Open(Bulb);
+        Place(1, 0.6, 0.6);
+        Place(2, 0.3, 0.5);
+        Place(3, 0.3, 0.4);
+        Run("call Level6/Bulb BulbPopupController.WireBluePressed\ncall Level6/Bulb BulbPopupController.MainButtonsPressed\n"
+            + "call Level6/Bulb BulbPopupController.MainButtonsPressed\nwait 1.2");
+        Assert.False(Active("Level6/Bulb:LightenBulb"));
+        Run("call Level6/Bulb BulbPopupController.WireRedPressed\ncall Level6/Bulb BulbPopupController.MainButtonsPressed");
+        Assert.True(Active("Level6/Bulb:LightenBulb"));
+    }
+
     [Theory]
     [InlineData(1, 0.79, 0.69, true)]
     [InlineData(1, 0.45, 0.55, false)]

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -124,7 +125,7 @@ public class Levels02To05Tests : Play
         string end = Place("Fruit04", 5) + Run("wait 0.5");
         Assert.True(Active("Level3/Popup:Particles"));
         Assert.Contains("[sound] GirlVoice[2]", end);
-        Run("wait 0.6");
+        Assert.Single(Regex.Matches(end + Run("wait 0.6"), @"GirlVoice\[2\]"));
         Assert.False(Active("Level3/Popup"));
         Assert.True(FruitDecoPopupController.isFruitDecoPopup02Closed);
         Assert.False(ToppingShown(1, "5"));
@@ -148,7 +149,7 @@ public class Levels02To05Tests : Play
         output += Run("wait 1.3");
         Assert.True(Active("Level3/Popup"));
         Assert.Contains("[sound] GirlVoice[7]", output);
-        Run("wait 0.2");
+        Assert.Single(Regex.Matches(output + Run("wait 0.2"), @"GirlVoice\[7\]"));
         Assert.False(Active("Level3/Popup"));
         Assert.True(IcingDecorationController.isIcingPopup02Closed);
         NoErrors();
@@ -238,6 +239,15 @@ public class Levels02To05Tests : Play
         Assert.Equal(0.9f, buttons.Find("EyeshadeBtn").localScale.x);
         Assert.Equal(1.15f, buttons.Find("BlushOnBtn").localScale.x);
         NoErrors();
+    }
+
+    [Fact]
+    public void MakeupBarShowsOnlyTheListOfTheTabTappedLast()
+    {
+        OpenMakeupBar();
+        Run(MakeupBar + "onBottomBarMainButtons EyeshadeBtn\nwait 0.3\n" + MakeupBar + "onBottomBarMainButtons BlushOnBtn\nwait 2");
+        Assert.True(Active("Level5/Bar:MapBlushOn"));
+        Assert.False(Active("Level5/Bar:MapEyeshades"));
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -147,10 +148,22 @@ public class Levels08And09Tests : Play
         Run("wait 2");
         Assert.True(Active("Level9/Cutlery"));
         Assert.Equal("", Pref(SharedPreferences.isLevel09Item03Completed));
-        Run("drag Level9/Cutlery/Bar/Item07\ndrop Level9/Cutlery/OffCutlery\nwait 2");
+        string end = Run("drag Level9/Cutlery/Bar/Item07\ndrop Level9/Cutlery/OffCutlery\nwait 2");
+        Assert.Equal(2, Regex.Matches(end, @"Particles\[0\]").Count);
         Assert.True(Active("Level9/Cutlery/OffCutlery/7"));
         Assert.Equal("true", Pref(SharedPreferences.isLevel09Item03Completed));
         Assert.False(Active("Level9/Cutlery"));
+    }
+
+    [Fact]
+    public void AReopenedCutleryPopupOffersThePiecesLaidBeforeItClosed()
+    {
+        OpenCutlery("CutleryPopup02", 5);
+        Run("drag Level9/Cutlery/Bar/Item01\ndrop Level9/Cutlery/OffCutlery\nwait 0.1\ncall Level9/Cutlery CutleryPopup02.HideCutleryPopup02\non Level9/Cutlery\nwait 1");
+        Assert.True(Active("Level9/Cutlery/Bar/Item01"));
+        for (int i = 1; i <= 5; i++) Run($"drag Level9/Cutlery/Bar/Item0{i}\ndrop Level9/Cutlery/OffCutlery");
+        Run("wait 2");
+        Assert.Equal("true", Pref(SharedPreferences.isLevel09Item03Completed));
     }
 
     [Fact]
