@@ -299,6 +299,7 @@ public class GuitarPopup : MonoBehaviour
             yield return new WaitForSeconds(0.8f);
             Particles.SetActive(false);
             OnCloseGuitarPopup();
+            yield break;
 
         }
 
