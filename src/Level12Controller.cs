@@ -645,12 +645,12 @@ public class Level12Controller : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Gated only on both cucumbers being placed, not on the mask. This finishes the mask stage by
-	/// drying the face.
+	/// Gated on both cucumbers being placed and the mask being rinsed off. This finishes the mask
+	/// stage by drying the face.
 	/// </summary>
 	IEnumerator RemoveWaterDropsOfMaskWithTowel(){
 		yield return new WaitForSeconds(0.5f);
-		if(DragsHandler12.isTowelDragging && isC1Active && isC2Active){
+		if(DragsHandler12.isTowelDragging && !isMaskActive && isC1Active && isC2Active){
 			if(mousePos.x>=0.3f && mousePos.x<=0.9f && mousePos.y>=0.1f && mousePos.y<=0.5f){
 				yield return new WaitForSeconds(2f);
 				MainCharacter.gameObject.transform.Find("WaterDrops1").gameObject.SetActive(false);
@@ -679,7 +679,7 @@ public class Level12Controller : MonoBehaviour {
 			for (int i = 1; i <= 3; i++) {
 				yield return new WaitForSeconds(0.15f);
 				MainSidePanelItems[1].gameObject.transform.Find("Item2aDragging").gameObject.transform.Find("Water").gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("GamePlayScene/Level12/Shower/showerParticles_"+i);
-				if(i==3){
+				if(i==3 && DragsHandler12.isShowerDragging){
 					i=0;
 				}
 			}
@@ -823,6 +823,9 @@ public class Level12Controller : MonoBehaviour {
 		isCucumberActive = false;
 		isC1Active = isC2Active = false;
 		Item12.isCucumber1Reached = Item12.isCucumber2Reached = false;
+		PlayerPrefs.SetInt("soapcounter",1);
+		PlayerPrefs.SetInt("showercounter",4);
+		PlayerPrefs.SetInt("maskcounter",1);
 		// Starts at 1, so the soap (item 0) stays usable. All other tools stay locked until the
 		// step before them finishes.
 		for(int i=1; i<7; i++){

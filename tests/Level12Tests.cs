@@ -211,15 +211,16 @@ public class Level12Tests : Play
 		NoErrors();
 	}
 
-	// 0: nothing done yet; 1: the mask is on.
+	// 0: nothing done yet; 1: the mask is on; 2: the mask and both cucumbers are on.
 	[Theory]
 	[InlineData(0, 2)] // the shower before the soap
 	[InlineData(0, 3)] // the towel before the shower's drops
 	[InlineData(1, 2)] // the rinse before the cucumbers
+	[InlineData(2, 3)] // the towel before the rinse
 	public void StepWaitsForTheOneBefore(int stage, int n)
 	{
 		Open();
-		if (stage > 0) PutMaskOn(false);
+		if (stage > 0) PutMaskOn(stage == 2);
 		string[] parts = { "Soap", "WaterDrops1", "FaceMask", "Cucumber1" };
 		var before = System.Array.ConvertAll(parts, p => Active(Character + p));
 		Unlock(n);
