@@ -68,12 +68,13 @@ public class Level13BottomBar : MonoBehaviour
 			base.gameObject.transform.Find ("BottomBar").gameObject.transform.Find ("Buttons").gameObject.transform.Find ("PatternBtn").gameObject.SetActive(true);
 
 			
-			// This branch does not hide MapPatterns, so a pattern bar left active from an earlier
-			// visit stays visible.
+			// This branch also hides MapPatterns, so a pattern bar left active from an earlier
+			// visit does not stay visible.
 			CurrentScrollItems="Lipsticks";ActiveBtn="LipstickBtn";
 			MapLipsticks.SetActive(true);
 			MapBlushOn.SetActive(false);
 			MapEyeshades.SetActive(false);
+			MapPatterns.SetActive(false);
 			StartCoroutine (ShowLipstickPopup ());
 			
 		}
@@ -151,6 +152,7 @@ public class Level13BottomBar : MonoBehaviour
 		}
 
 		base.gameObject.transform.Find ("BottomBar").gameObject.transform.Find ("Buttons").gameObject.transform.Find (ButtonName).gameObject.transform.localScale=new Vector3(1.15f,1.15f,1.15f);
+		ActiveBtn=ButtonName;
 
 
 
@@ -560,6 +562,7 @@ public class Level13BottomBar : MonoBehaviour
 
 
 		SelectedLipstick.GetComponent<Image>().sprite=BlankImage;
+		SelectedLipstickPopup.GetComponent<Image>().sprite=BlankImage;
 		SelectedBlushOn.GetComponent<Image>().sprite=BlankImage;
 		SelectedPattern.GetComponent<Image>().sprite=BlankImage;
 		SelectedEyeshade.GetComponent<Image>().sprite=BlankImage;

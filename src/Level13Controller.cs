@@ -61,6 +61,7 @@ public class Level13Controller : MonoBehaviour
         StartCoroutine(DragHairSpray());
         StartCoroutine(ApplyEyeBrows());
         StartCoroutine(ShowWaxStripSidebar());
+        StartCoroutine(ShowHairDyeSideBar());
         StartCoroutine(LevelCompleted());
     }
     void Update()
@@ -406,7 +407,7 @@ public class Level13Controller : MonoBehaviour
             StartCoroutine(ShowPopUpParticles());
 
             // Hide HairSpray form Sidebar
-            MainSidePanelItems[1].gameObject.transform.Find("Item2aDragging").gameObject.transform.localPosition = MainSidePanelItems[1].gameObject.transform.position;
+            MainSidePanelItems[1].gameObject.transform.Find("Item2aDragging").gameObject.transform.position = MainSidePanelItems[1].gameObject.transform.position;
             // The slot shows the empty bottle, dragging is turned off and the button is turned
             // back on. This returns the slot to its pre-preparation state.
             MainSidePanelItems[1].GetComponent<Image>().sprite = EmptySpray;

@@ -13,7 +13,7 @@ public class Level13Tests : Play
     {
         string s = "obj Decorations\nadd Decorations Decorations13\nobj Tutorials\nadd Tutorials TutorialManagerMain13\nobj " + C + " off\n";
         for (int i = 1; i <= 7; i++) s += $"obj {Bar}{i}/Item{i}a/Item{i}aDragging off\n";
-        foreach (var i in new[] { 2, 5, 6 }) s += $"add {Bar}{i}/Item{i}a DragsHandler13\n";
+        foreach (var i in new[] { 2, 5, 6, 7 }) s += $"add {Bar}{i}/Item{i}a DragsHandler13\n";
         foreach (var n in new[] { 1, 2, 3, 8 }) s += $"obj {Jar}{n}/Item{n}a/Item{n}aDragging off\nadd {Jar}{n}/Item{n}a DragsHandler13\n";
         s += $@"obj {C}/WaxStripsSideBar off
 obj {Girl}waxStrip off
@@ -113,6 +113,16 @@ set {C} Level13Controller.MakeUp @{C}/MakeUp
     }
 
     [Fact]
+    public void LipsticksReopenWithoutThePatternList()
+    {
+        Run($"call {C} Level13Controller.OnLipstickTool\nwait 1.1\ncall {C}/MakeUp Level13BottomBar.onBottomBarMainButtons PatternBtn\nwait 1.1");
+        Assert.True(Active($"{C}/MakeUp:MapPatterns"));
+        Run($"call {C} Level13Controller.HideMakeUpBar\nwait 2\ncall {C} Level13Controller.OnLipstickTool\nwait 1.1");
+        Assert.True(Active($"{C}/MakeUp:MapLipsticks"));
+        Assert.False(Active($"{C}/MakeUp:MapPatterns"));
+    }
+
+    [Fact]
     public void MixedSprayGoesOnTheHairAndFinishesItemTwo()
     {
         Run($"call {C} Level13Controller.ShowHairSprayPopup\nwait 0.1\ndrag {Jar}2/Item2a\nmove 0.5 0.5\ndrop {Pop}/FinalJar");
@@ -201,6 +211,18 @@ set {C} Level13Controller.MakeUp @{C}/MakeUp
         Assert.False(Active(C + "/WaxStripsSideBar"));
         Assert.Equal("true", Pref("isLevel13Item06Completed"));
         Assert.True(Active("Tutorials:PointerHands[6]"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void HairDyeBrushOnTheHairOpensTheDyeBarAndClosingItFinishesItemSeven()
+    {
+        Run($"drag {Bar}7/Item7a\nmove 0.5 0.7\ndrop {Girl}Hairs\nwait 2");
+        Assert.True(Active(C + "/HairDyeSideBar"));
+        Assert.False(Active(C + "/MainSidePanel"));
+        Run($"call {C} Level13Controller.HideHairDyeSideBar");
+        Assert.False(Active(C + "/HairDyeSideBar"));
+        Assert.Equal("true", Pref("isLevel13Item07Completed"));
         NoErrors();
     }
 
