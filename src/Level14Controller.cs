@@ -715,6 +715,8 @@ public class Level14Controller : MonoBehaviour {
 		MainCharacter.gameObject.transform.Find ("Necklace").gameObject.SetActive (false);
 		MainCharacter.gameObject.transform.Find ("Bracelet").gameObject.SetActive (false);
 		MainCharacter.gameObject.transform.Find ("HandBag").gameObject.SetActive (false);
+		MainCharacter.gameObject.transform.Find ("Veil").gameObject.SetActive (false);
+		MainCharacter.gameObject.transform.Find ("Flower").gameObject.SetActive (false);
 		MainCharacter.gameObject.transform.Find("Shoes").gameObject.transform.GetComponent<Image>().sprite = Resources.Load<Sprite>("GamePlayScene/Level14/7_Shoes/Shoes_3");
 	}
 }
