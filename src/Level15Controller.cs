@@ -225,7 +225,7 @@ public class Level15Controller : MonoBehaviour
 	public void HideTargetBook()
 	{
 		Debug.Log ("Level15: TargetBook Closed.");
-		for(int i = 0; i < 5; i++)
+		for(int i = 0; i < 9; i++)
 		{
 			TargetBookTicks[i].SetActive(false);
 		}
@@ -602,7 +602,7 @@ public class Level15Controller : MonoBehaviour
 
 	/// <summary>
 	/// This animates the water on the dragged shower head. Frames run 0, 1, 2, 1, 2 and so on, 0.15
-	/// s apart, because the index wraps before it can reach 3.
+	/// s apart, because the index wraps before it can reach 3 while the shower is held.
 	/// </summary>
 	IEnumerator ShowWaterOnShower()
 	{
@@ -614,7 +614,7 @@ public class Level15Controller : MonoBehaviour
 			{
 				yield return new WaitForSeconds (0.15f);
 				MainSidePanelItems [3].gameObject.transform.Find ("Item4aDragging").gameObject.transform.Find ("Water").GetComponent<Image> ().sprite = WaterImages [i];
-				if(i == 2)
+				if(i == 2 && DragsHandler15.isShowerDragging)
 				{
 					i = 0;
 				}
@@ -1167,6 +1167,8 @@ public class Level15Controller : MonoBehaviour
 		MainCharacter.gameObject.transform.Find ("Soap").gameObject.SetActive (false);
 		isSoapActive = false;
 		isSoapRemoved = false;
+		PlayerPrefs.SetInt ("soaponface", 0);
+		PlayerPrefs.SetInt ("showeronface", 4);
 
 		// The rash starts on its unhealed sprite and hidden, because it is only revealed when the
 		// foam step completes.
