@@ -182,16 +182,18 @@ public class Level13BottomBar : MonoBehaviour
 
 			}
 			
-			// The two half-second steps stagger the bar swap. A second tap during this second can
-			// start another coroutine that changes the same objects.
+			// The two half-second steps stagger the bar swap. The new category counts at once, so
+			// a second tap during this second hides the right list and ends this swap.
+			CurrentScrollItems = "Lipsticks";
 			yield return new WaitForSeconds (0.5f);
 			Character.SetActive(false);
 
 			yield return new WaitForSeconds (0.5f);
+			if (CurrentScrollItems != "Lipsticks")
+				yield break;
 			LipstickPopup.SetActive (true);
 			MapLipsticks.SetActive (true);
 
-			CurrentScrollItems = "Lipsticks";
 		}
 		ActiveBtn="LipstickBtn";
 	}
@@ -220,14 +222,16 @@ public class Level13BottomBar : MonoBehaviour
 		}
 
 
+		CurrentScrollItems = "Eyeshades";ActiveBtn="EyeshadeBtn";
 		yield return new WaitForSeconds (0.5f);
 		LipstickPopup.SetActive (false);
 
 
 		yield return new WaitForSeconds (0.5f);
+		if (CurrentScrollItems != "Eyeshades")
+			yield break;
 		Character.SetActive(true);
 		MapEyeshades.SetActive(true);
-		CurrentScrollItems = "Eyeshades";ActiveBtn="EyeshadeBtn";
 
 
 
@@ -250,6 +254,7 @@ public class Level13BottomBar : MonoBehaviour
 
 		} 
 
+		CurrentScrollItems = "BlushOns";ActiveBtn="BlushOnBtn";
 		yield return new WaitForSeconds (0.5f);
 		LipstickPopup.SetActive (false);
 
@@ -257,9 +262,10 @@ public class Level13BottomBar : MonoBehaviour
 
 		
 		yield return new WaitForSeconds (0.5f);
+		if (CurrentScrollItems != "BlushOns")
+			yield break;
 		Character.SetActive(true);
 		MapBlushOn.SetActive(true);
-		CurrentScrollItems = "BlushOns";ActiveBtn="BlushOnBtn";
 	}
 
 	IEnumerator ShowPatterns() {
@@ -282,16 +288,18 @@ public class Level13BottomBar : MonoBehaviour
 			}
 
 
+			CurrentScrollItems = "Patterns";
 			yield return new WaitForSeconds (0.5f);
 			Character.SetActive(false);
 
 
 			yield return new WaitForSeconds (0.5f);
+			if (CurrentScrollItems != "Patterns")
+				yield break;
 			LipstickPopup.SetActive (true);
 			MapPatterns.SetActive (true);
 
 
-			CurrentScrollItems = "Patterns";
 		}
 		ActiveBtn="PatternBtn";
 	}
