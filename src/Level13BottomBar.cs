@@ -522,12 +522,12 @@ public class Level13BottomBar : MonoBehaviour
 
 	public void PlayGirlRandomVoice(){
 
-		// Random.Range with int arguments excludes the upper bound, so num is 1 to 4 and only
+		// Random.Range with int arguments excludes the upper bound, so voiceChoice is 1 to 4 and only
 		// cases 1 to 4 can play; the voice indexes 4, 1, 7 and 6 must exist in
 		// SoundManager.Instance.GirlVoice.
-		int num = UnityEngine.Random.Range (1, 5);
+		int voiceChoice = UnityEngine.Random.Range (1, 5);
 
-		switch (num) {
+		switch (voiceChoice) {
 
 		case 1: 
 			SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot (SoundManager.Instance.GirlVoice[4]);
