@@ -42,7 +42,7 @@ public class Level05BottomBar : MonoBehaviour
 	{
 		
 
-		SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot((AudioClip)SoundManager.Instance.MakeUpBar);
+		SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot(SoundManager.Instance.MakeUpBar);
 
 		CurrentScrollItems = "Lipsticks";
 		ActiveBtn = "LipstickBtn";
@@ -88,7 +88,7 @@ public class Level05BottomBar : MonoBehaviour
 
 	public void onBottomBarMainButtons(string ButtonName)
 	{
-		SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot((AudioClip)SoundManager.Instance.click);
+		SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot(SoundManager.Instance.click);
 		// ActiveBtn must name an existing child of Buttons, or Find returns null and this line
 		// throws.
 		gameObject.transform.Find("BottomBar").gameObject.transform.Find("Buttons").gameObject.transform.Find(ActiveBtn).gameObject.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
@@ -103,7 +103,7 @@ public class Level05BottomBar : MonoBehaviour
 				break;
 
 			case "BlushOnBtn":
-				SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot((AudioClip)SoundManager.Instance.Adorable);
+				SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot(SoundManager.Instance.Adorable);
 				StartCoroutine(ShowBlushOns());
 				break;
 
@@ -369,7 +369,7 @@ public class Level05BottomBar : MonoBehaviour
 
 	public void RemovePattern()
 	{
-		SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot((AudioClip)SoundManager.Instance.click);
+		SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot(SoundManager.Instance.click);
 		// Hides both the character pattern and its popup copy so they stay in step.
 		SelectedPattern.SetActive(false);
 		SelectedPatternPopup.SetActive(false);
@@ -378,7 +378,7 @@ public class Level05BottomBar : MonoBehaviour
 	IEnumerator ShowParticles()
 	{
 		Particles.SetActive(true);
-		SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot((AudioClip)SoundManager.Instance.Particles[0]);
+		SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot(SoundManager.Instance.Particles[0]);
 		// Overlapping calls each turn particles off after one second, so a quick second pick can
 		// be cut short.
 		yield return new WaitForSeconds(1f);
