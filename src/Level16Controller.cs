@@ -889,9 +889,9 @@ public class Level16Controller : MonoBehaviour {
 
 	public void PlayGirlRandomVoice()
 	{
-		// The integer Range excludes its upper bound, so num is between 1 and 4.
-		int num = UnityEngine.Random.Range(1, 5);
-		switch (num) 
+		// The integer Range excludes its upper bound, so voiceChoice is between 1 and 4.
+		int voiceChoice = UnityEngine.Random.Range(1, 5);
+		switch (voiceChoice) 
 		{
 		case 1:
 			SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot(SoundManager.Instance.GirlVoice[4]);
