@@ -271,7 +271,7 @@ public class Level05BottomBar : MonoBehaviour
 			}
 			else
 			{
-				SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot((AudioClip)SoundManager.Instance.click);
+				SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot(SoundManager.Instance.click);
 				// Relies on a scene object named exactly "Decorations" carrying Decorations05.
 				GameObject.Find("Decorations").GetComponent<Decorations05>().ShowVideoAds(lipstickID + 5);
 			}
@@ -301,7 +301,7 @@ public class Level05BottomBar : MonoBehaviour
 			}
 			else
 			{
-				SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot((AudioClip)SoundManager.Instance.click);
+				SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot(SoundManager.Instance.click);
 				GameObject.Find("Decorations").GetComponent<Decorations05>().ShowVideoAds(PatternID + 13);
 			}
 		}
@@ -328,7 +328,7 @@ public class Level05BottomBar : MonoBehaviour
 			}
 			else
 			{
-				SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot((AudioClip)SoundManager.Instance.click);
+				SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot(SoundManager.Instance.click);
 				GameObject.Find("Decorations").GetComponent<Decorations05>().ShowVideoAds(BlushonID + 21);
 			}
 
@@ -354,7 +354,7 @@ public class Level05BottomBar : MonoBehaviour
 			}
 			else
 			{
-				SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot((AudioClip)SoundManager.Instance.click);
+				SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot(SoundManager.Instance.click);
 				GameObject.Find("Decorations").GetComponent<Decorations05>().ShowVideoAds(EyeshadeID + 29);
 			}
 
