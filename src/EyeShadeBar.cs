@@ -22,8 +22,6 @@ public class EyeShadeBar : MonoBehaviour {
 	private string CurrentScrollItems;
 	private string ActiveBtn;
 
-	private static Dictionary<string, int> wt;
-
 	void Start () {
 		SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot(SoundManager.Instance.Popup_Open);
 	}
