@@ -30,16 +30,12 @@ public class TutorialManager06 : MonoBehaviour {
 
     public static void StartTutorial(int id)
     {
-        int ItemID = id - 1;
-
-        PointerArrowsStatic[ItemID].SetActive(true);
+        PointerArrowsStatic[id - 1].SetActive(true);
     }
 
     public static void StopTutorial(int id)
     {
-        int ItemID = id - 1;
-
-        PointerArrowsStatic[ItemID].SetActive(false);
+        PointerArrowsStatic[id - 1].SetActive(false);
     }
 
     public static IEnumerator StartTutorialAfterDelay(int id)

@@ -32,16 +32,12 @@ public class TutorialManager06Popup : MonoBehaviour {
 
     public static void StartTutorial(int id)
     {
-        int ItemID = id - 12;
-
-        PointerHandsStatic[ItemID].SetActive(true);
+        PointerHandsStatic[id - 12].SetActive(true);
     }
 
     public static void StopTutorial(int id)
     {
-        int ItemID = id - 12;
-
-        PointerHandsStatic[ItemID].SetActive(false);
+        PointerHandsStatic[id - 12].SetActive(false);
     }
 
     public static IEnumerator StartTutorialAfterDelay(int id)

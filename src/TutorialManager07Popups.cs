@@ -24,13 +24,11 @@ public class TutorialManager07Popups : MonoBehaviour {
 
 	
 	public static void StartTutorial (int id) {
-		int ID = id - 5;
-		PointerHandsStatic[ID].SetActive (true);
+		PointerHandsStatic[id - 5].SetActive (true);
 	}
 	
 	public static void StopTutorial (int id) {
-		int ID = id - 5;
-		PointerHandsStatic[ID].SetActive (false);
+		PointerHandsStatic[id - 5].SetActive (false);
 	}
 
 	/// <summary>

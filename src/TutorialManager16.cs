@@ -43,14 +43,12 @@ public class TutorialManager16 : MonoBehaviour
     {
         // Ids are 1-based, so id 1 maps to PointerArrows[0]; the array needs at least 8 entries
         // for ids 1 to 8.
-        int id1 = id - 1;
-        PointerArrowsStatic[id1].SetActive(true);
+        PointerArrowsStatic[id - 1].SetActive(true);
     }
 
     public static void StopTutorial(int id)
     {
-        int id1 = id - 1;
-        PointerArrowsStatic[id1].SetActive(false); ;
+        PointerArrowsStatic[id - 1].SetActive(false); ;
     }
 
     IEnumerator RunTutorial()

@@ -33,14 +33,12 @@ public class TutorialManagerMain04 : MonoBehaviour
 	public static void StartTutorial(int id)
 	{
 		// Ids are 1-based, so id 1 maps to PointerHands[0]; id 0 or above the array length throws.
-		int id2 = id - 1;
-		PointerHandsStatic[id2].SetActive(true);
+		PointerHandsStatic[id - 1].SetActive(true);
 	}
 
 	public static void StopTutorial(int id)
 	{
-		int id2 = id - 1;
-		PointerHandsStatic[id2].SetActive(false);
+		PointerHandsStatic[id - 1].SetActive(false);
 	}
 
 	IEnumerator RunTutorial()

@@ -30,14 +30,12 @@ public class TutorialManagerMain05 : MonoBehaviour
 
 	public static void StartTutorial (int id)
 	{
-		int a = id - 1;
-		PointerHandsStatic [a].SetActive (true);
+		PointerHandsStatic [id - 1].SetActive (true);
 	}
 
 	public static void StopTutorial (int id)
 	{
-		int a = id - 1;
-		PointerHandsStatic [a].SetActive (false);
+		PointerHandsStatic [id - 1].SetActive (false);
 	}
 
 	/// <summary>

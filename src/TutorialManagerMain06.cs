@@ -35,16 +35,12 @@ public class TutorialManagerMain06 : MonoBehaviour {
 
     public static void StartTutorial(int id)
     {
-        int ItemID = id - 1;
-
-        PointerHandsStatic[ItemID].SetActive(true);
+        PointerHandsStatic[id - 1].SetActive(true);
     }
 
     public static void StopTutorial(int id)
     {
-        int ItemID = id - 1;
-
-        PointerHandsStatic[ItemID].SetActive(false);
+        PointerHandsStatic[id - 1].SetActive(false);
     }
 
     IEnumerator RunTutorial()

@@ -26,13 +26,11 @@ public class TutorialManagerMain07 : MonoBehaviour {
 	}
 	
 	public static void StartTutorial (int id) {
-		int ID = id-1;
-		PointerHandsStatic [ID].SetActive (true);
+		PointerHandsStatic [id-1].SetActive (true);
 	}
 	
 	public static void StopTutorial (int id) {
-		int ID = id-1;
-		PointerHandsStatic [ID].SetActive (false);
+		PointerHandsStatic [id-1].SetActive (false);
 	}
 
 	IEnumerator RunTutorial () {
