@@ -31,21 +31,19 @@ public class TutorialManager05 : MonoBehaviour
 	{
 		// Tutorial ids are 1-based; id 13 maps to the hand instead of an arrow, so PointerArrows
 		// needs at least 12 entries.
-		int a = id - 1;
 		if (id == 13) {
 			HandStatic.SetActive (true);
 		} else {
-			PointerArrowsStatic [a].SetActive (true);
+			PointerArrowsStatic [id - 1].SetActive (true);
 		}
 	}
 
 	public static void StopTutorial (int id)
 	{
-		int a = id - 1;
 		if (id == 13) {
 			HandStatic.SetActive (false);
 		} else {
-			PointerArrowsStatic [a].SetActive (false);
+			PointerArrowsStatic [id - 1].SetActive (false);
 		}
 	}
 

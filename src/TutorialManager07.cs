@@ -28,22 +28,18 @@ public class TutorialManager07 : MonoBehaviour {
 	}
 
 	public static void StartTutorial (int id) {
-		int ID = id - 1;
 		if (id <= 4) {
-			PointerArrowsStatic [ID].SetActive (true);
+			PointerArrowsStatic [id - 1].SetActive (true);
 		} else {
-			ID = id - 5;
-			PointerHandsStatic[ID].SetActive (true);
+			PointerHandsStatic[id - 5].SetActive (true);
 		}
 	}
 
 	public static void StopTutorial (int id) {
-		int ID = id - 1;
 		if (id <= 4) {
-			PointerArrowsStatic [ID].SetActive (false);
+			PointerArrowsStatic [id - 1].SetActive (false);
 		} else {
-			ID = id - 5;
-			PointerHandsStatic[ID].SetActive (false);
+			PointerHandsStatic[id - 5].SetActive (false);
 		}
 	}
 	public static IEnumerator StartTutorialAfterDelay (int id) {
