@@ -15,8 +15,6 @@ public class DeoRefillButtonAnim : MonoBehaviour {
     public Image refillButton;
 
     private int index;   
-   
-    private Vector3 originalSize;
 
 
     void Start () {

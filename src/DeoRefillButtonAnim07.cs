@@ -11,7 +11,6 @@ public class DeoRefillButtonAnim07 : MonoBehaviour {
     public Sprite[] refillBtns;
     public Image refillButton;
     private int index;
-    private Vector3 originalSize;
 
     // Use this for initialization
     void Start () {

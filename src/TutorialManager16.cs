@@ -48,7 +48,7 @@ public class TutorialManager16 : MonoBehaviour
 
     public static void StopTutorial(int id)
     {
-        PointerArrowsStatic[id - 1].SetActive(false); ;
+        PointerArrowsStatic[id - 1].SetActive(false);
     }
 
     IEnumerator RunTutorial()
