@@ -193,11 +193,9 @@ public class WiresPopup : MonoBehaviour
     /// </summary>
     public void ResetAllObjects()
     {
-        int zero = 0;
-
-        NoOfRedWiresReached = zero;
-        NoOfGreenWiresReached = zero;
-        NoOfBlueWiresReached = zero;
+        NoOfRedWiresReached = 0;
+        NoOfGreenWiresReached = 0;
+        NoOfBlueWiresReached = 0;
 
         isPopupClosed = false;
         isWiresCompleted = false;
