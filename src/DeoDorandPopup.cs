@@ -22,8 +22,6 @@ public class DeoDorandPopup : MonoBehaviour {
 
     private int index;
 
-    private int TimeToRemoveSmell;
-
     public Sprite FullDeoImage;
 
     public GameObject LoadingBar;

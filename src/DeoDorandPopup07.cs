@@ -15,7 +15,6 @@ public class DeoDorandPopup07 : MonoBehaviour {
     public Sprite FullDeoImage;
 
     private int index;
-    private int TimeToRemoveSmell;
 
     public GameObject LoadingBar;
 

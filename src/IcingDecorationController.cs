@@ -97,7 +97,7 @@ public class IcingDecorationController : MonoBehaviour {
 	}
 
 	public void SetTheRequiredIcingImages(){
-		// Set 1 is the fallback for an IcingID outside 1..5, though line 320 then throws on the
+		// Set 1 is the fallback for an IcingID outside 1..5, though the code below then throws on the
 		// OffTopping index.
 		Sprite[] SelectedArray = BottomBarImages01;
 		switch (Level3Controller.IcingID) {
