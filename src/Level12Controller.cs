@@ -768,10 +768,10 @@ public class Level12Controller : MonoBehaviour {
 	}
 
 	public void PlayGirlRandomVoice(){
-		// With int arguments, Random.Range leaves out the upper bound, so randomPosition is always
+		// With int arguments, Random.Range leaves out the upper bound, so voiceChoice is always
 		// 1 to 4.
-		int randomPosition = Random.Range(1,5);
-		switch(randomPosition){
+		int voiceChoice = Random.Range(1,5);
+		switch(voiceChoice){
 		case 1:
 			SoundManager.Instance.GetComponent<AudioSource>().PlayOneShot(SoundManager.Instance.GirlVoice[4]);
 			break;
