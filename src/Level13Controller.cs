@@ -647,18 +647,15 @@ public class Level13Controller : MonoBehaviour
         {
             if (DragsHandler13.isPencilDragging)
             {
-                Sprite Help_0 = Resources.Load<Sprite>("GamePlayScene/Level13/Help/level13_Help05");
-                Level13Canvas.gameObject.transform.Find("Help").GetComponent<Image>().sprite = Help_0;
+                Level13Canvas.gameObject.transform.Find("Help").GetComponent<Image>().sprite = Resources.Load<Sprite>("GamePlayScene/Level13/Help/level13_Help05");
             }
             if (DragsHandler13.isWaxStripDragging)
             {
-                Sprite Help_1 = Resources.Load<Sprite>("GamePlayScene/Level13/Help/level13_Help06");
-                Level13Canvas.gameObject.transform.Find("Help").GetComponent<Image>().sprite = Help_1;
+                Level13Canvas.gameObject.transform.Find("Help").GetComponent<Image>().sprite = Resources.Load<Sprite>("GamePlayScene/Level13/Help/level13_Help06");
             }
             if (DragsHandler13.isHairDyeBrushDragging)
             {
-                Sprite Help_2 = Resources.Load<Sprite>("GamePlayScene/Level13/Help/level13_Help07");
-                Level13Canvas.gameObject.transform.Find("Help").GetComponent<Image>().sprite = Help_2;
+                Level13Canvas.gameObject.transform.Find("Help").GetComponent<Image>().sprite = Resources.Load<Sprite>("GamePlayScene/Level13/Help/level13_Help07");
             }
 
             Level13Canvas.gameObject.transform.Find("Help").gameObject.SetActive(true);
