@@ -14,7 +14,6 @@ public class Level14Controller : MonoBehaviour {
 	public static GameObject[] ParticlesStatic;
 
 	private Vector3 mousePos;
-	private static Dictionary<string, int> wd;
 	void Start () {
 		Debug.LogError("Level14 is Activated.");
 		// This uses camera-space rendering while the level plays. ShowGameOver switches back to
