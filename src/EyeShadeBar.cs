@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using System.Collections.Generic;
 
 /// <summary>
 /// Bottom bar where eye shades and patterns are picked; items 1 and 2 of each list are always free,

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
-using System.Collections.Generic;
 public class Level14Controller : MonoBehaviour {
 	public Canvas Level14Canvas;
 	public Canvas GameOverCanvas;
